@@ -146,9 +146,9 @@ namespace Intel.GALDETRO.Formats.Fru
         {
             set
             {
-                // Setting this after construction does not rebuild the driver objects, which keep
-                // the interface given at construction.
+                // The drivers are rebuilt so that they use the new interface.
                 hif = value;
+                InstantiateEEpObject();
             }
         }
 
@@ -481,17 +481,17 @@ namespace Intel.GALDETRO.Formats.Fru
                 switch (eepromLocation)
                 {
                     case EEpromSMBUSLocation.Primary_AT24C256:
-                        // Writes through the host-interface AT24C256 and proxy paths throw;
-                        // Primary_AT24C02 and FpgaVcdTwoBytesAddress fall through the switch and
-                        // write nothing.
+                        // Writes through the host-interface AT24C256 and proxy paths throw.
                         throw new Exception("EEpromSMBUSLocation.Primary mode is unsupported!");
                     case EEpromSMBUSLocation.SecondaryProxyMode:
                         throw new Exception("EEpromSMBUSLocation.SecondaryProxyMode mode is unsupported!");
                     case EEpromSMBUSLocation.EdomSmbus:
                     case EEpromSMBUSLocation.HermonSmbus:
+                    case EEpromSMBUSLocation.Primary_AT24C02:
                         eepAt.EepromWriteByte(data, offset[1]);
                         break;
                     case EEpromSMBUSLocation.DevaSysTwoBytesAddress:
+                    case EEpromSMBUSLocation.FpgaVcdTwoBytesAddress:
                         eep.WriteByte((uint)offset[0] * 0x100 + offset[1], data);
                         break;
                     case EEpromSMBUSLocation.Intec:
@@ -555,6 +555,7 @@ namespace Intel.GALDETRO.Formats.Fru
                     dataToReturn = eepAt.ReadBuffer(data[1], len);
                     return dataToReturn;
                 case EEpromSMBUSLocation.DevaSysTwoBytesAddress:
+                case EEpromSMBUSLocation.FpgaVcdTwoBytesAddress:
                     for (int i = 0; i < len; i++)
                     {
                         dataToReturn[i] = eep.ReadBuffer((uint)((uint)data[0] * 0x100 + data[1]) + (uint)i, 1)[0];
@@ -570,8 +571,7 @@ namespace Intel.GALDETRO.Formats.Fru
                     dataToReturn = eepAt.ReadBuffer(data[1], len);
                     return dataToReturn;
             }
-            // Locations without a case here, such as FpgaVcdTwoBytesAddress, return null instead
-            // of data.
+            // Locations without a case here return null instead of data.
             return null;
         }
 
@@ -606,6 +606,7 @@ namespace Intel.GALDETRO.Formats.Fru
                 case EEpromSMBUSLocation.HermonSmbus:
                     return eepAt.EepromReadByte(data[1]);
                 case EEpromSMBUSLocation.DevaSysTwoBytesAddress:
+                case EEpromSMBUSLocation.FpgaVcdTwoBytesAddress:
                     return eep.ReadByte((uint)data[0] << 8 | data[1]);
                 case EEpromSMBUSLocation.Primary_AT24C02:
                     return eepAt.EepromReadByte(data[1]);

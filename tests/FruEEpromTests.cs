@@ -21,6 +21,7 @@ namespace Intel.GALDETRO.Formats.Fru.Tests
             { EEpromSMBUSLocation.SecondaryProxyMode, false },
             { EEpromSMBUSLocation.EdomSmbus, false },
             { EEpromSMBUSLocation.DevaSysTwoBytesAddress, true },
+            { EEpromSMBUSLocation.FpgaVcdTwoBytesAddress, true },
             { EEpromSMBUSLocation.Primary_AT24C02, false },
             { EEpromSMBUSLocation.Primary_AT24C02, true },
             { EEpromSMBUSLocation.Secondary_AT24C02, false },
@@ -170,10 +171,19 @@ namespace Intel.GALDETRO.Formats.Fru.Tests
                 Assert.Contains("unsupported", Assert.Throws<Exception>(() => fru.FruEEpromWriteByte(0xEE, 0x01, 0x10)).Message);
                 return;
             }
-            if (location == EEpromSMBUSLocation.Primary_AT24C02)
-                return;
             fru.FruEEpromWriteByte(0xEE, 0x01, 0x10);
             Assert.Equal(0xEE, memory[OneAddressByte(location) ? 0x10 : 0x110]);
+        }
+
+        [Fact]
+        public void ReadsGoThroughTheNewHostInterface()
+        {
+            FruEEprom fru = Open(EEpromSMBUSLocation.Primary_AT24C256, FruImage());
+            byte[] other = Pattern();
+            SimulatedHost host = new SimulatedHost();
+            host.Attach(Address, new SimulatedEEprom(other, 2));
+            fru.HostInterface = host;
+            Assert.Equal(other[3], fru.FruEEpromReadByte(3));
         }
     }
 }
