@@ -285,7 +285,7 @@ namespace Intel.GALDETRO.Formats.Fru
             {
                 data = FruEEpromReadByte(serialNumberInfoAreaOffset + offset);
                 if (data == 0xC1)//END
-                    break;
+                    return null;
 
                 fruRetObj = new FruRetType();
                 if (retOffset >= retNames.Length)
@@ -318,8 +318,6 @@ namespace Intel.GALDETRO.Formats.Fru
                 // Skipping a field moves past its type/length byte and its data, hence the + 1.
                 offset = offset + length + 1;
             }
-            // If the end marker comes before the requested field, the last skipped field is
-            // returned with no ByteBuffer, or null when the marker is the first byte.
             return fruRetObj;
         }
 

@@ -136,6 +136,7 @@ namespace Intel.GALDETRO.Formats.Fru.Tests
             Assert.Equal("P123", fru.GetBoardPartNumber().Sstring);
             Assert.Equal("PCB2", fru.GetBoardPcbID().Sstring);
             Assert.Equal("ASM3", fru.GetBoardAssemblyID().Sstring);
+            Assert.Null(fru.BoarInfoAreaReadField(7));
         }
 
         [Fact]
