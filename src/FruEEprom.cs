@@ -417,6 +417,10 @@ namespace Intel.GALDETRO.Formats.Fru
             {
                 throw new Exception("There is no information stored in this FRU");
             }
+            if (serialNumber.Length > maxSnFieldSize)
+            {
+                throw new Exception("The serial number is longer than maxSnFieldSize");
+            }
             // Board Info Area observations - pointed from the Fru Common Header (Board Info Area Offset)
             UInt32 serialNumberInfoAreaOffset = (uint)(data * 0x08);
 
@@ -451,18 +455,26 @@ namespace Intel.GALDETRO.Formats.Fru
             FruEEpromWriteByte(data, boardSerialNumberOffsetMSB, boardSerialNumberOffsetLSB);
 
             char[] serialNumberAsArryOfChars = serialNumber.ToCharArray();
-            // Characters are written one byte at a time after the header; the length written is
-            // the string's own length, not maxSnFieldSize, and any char above 0xFF loses its high
-            // byte in the cast.
-            for (int i = 0; i < serialNumber.Length; i++)
+            // Characters are written one byte at a time after the header, padded with spaces to
+            // maxSnFieldSize; any char above 0xFF loses its high byte in the cast.
+            for (int i = 0; i < maxSnFieldSize; i++)
             {
                 // Each byte write is spaced 10 ms apart to leave the EEPROM time to finish its
                 // internal write cycle before the next one.
                 Thread.Sleep(10);
                 boardSerialNumberOffsetMSB = (byte)(((uint)(serialNumberInfoAreaOffset + 0x06 + boardMfrNameLength + 0x01 + boardProductNameLength + 0x01) + (i + 1)) / 0x100);
                 boardSerialNumberOffsetLSB = (byte)(((uint)(serialNumberInfoAreaOffset + 0x06 + boardMfrNameLength + 0x01 + boardProductNameLength + 0x01) + (i + 1)) % 0x100);
-                FruEEpromWriteByte((byte)serialNumberAsArryOfChars[i], boardSerialNumberOffsetMSB, boardSerialNumberOffsetLSB);
+                FruEEpromWriteByte(i < serialNumber.Length ? (byte)serialNumberAsArryOfChars[i] : (byte)' ', boardSerialNumberOffsetMSB, boardSerialNumberOffsetLSB);
             }
+
+            // The area's last byte is its zero checksum: all of the area's bytes sum to 0 modulo 256.
+            Thread.Sleep(10);
+            int boardInfoAreaLength = FruEEpromReadByte((int)serialNumberInfoAreaOffset + 1) * 0x08;
+            byte checksum = 0;
+            foreach (byte areaByte in FruEEpromReadBytes(serialNumberInfoAreaOffset, boardInfoAreaLength - 1))
+                checksum -= areaByte;
+            uint checksumOffset = serialNumberInfoAreaOffset + (uint)boardInfoAreaLength - 1;
+            FruEEpromWriteByte(checksum, (byte)(checksumOffset / 0x100), (byte)(checksumOffset % 0x100));
         }
 
         /// <summary>

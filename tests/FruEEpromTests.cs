@@ -142,10 +142,16 @@ namespace Intel.GALDETRO.Formats.Fru.Tests
         [Fact]
         public void SetsTheBoardSerialNumber()
         {
-            FruEEprom fru = Open(EEpromSMBUSLocation.EdomSmbus, FruImage());
+            byte[] memory = FruImage();
+            FruEEprom fru = Open(EEpromSMBUSLocation.EdomSmbus, memory);
             fru.SetBoardSerialNumber("SN424242", 8);
             Assert.Equal("SN424242", fru.GetBoardSerialNumber().Sstring);
+            // A shorter number is padded to the reserved size, a longer one refused; the area's checksum stays valid.
+            fru.SetBoardSerialNumber("SN42", 8);
+            Assert.Equal("SN42    ", fru.GetBoardSerialNumber().Sstring);
+            Assert.Throws<Exception>(() => fru.SetBoardSerialNumber("SN4242420", 8));
             Assert.Equal("P123", fru.GetBoardPartNumber().Sstring);
+            Assert.Equal(0, memory.Skip(8).Take(56).Sum(b => b) % 256);
             Assert.Throws<Exception>(() => Open(EEpromSMBUSLocation.EdomSmbus, new byte[512]).SetBoardSerialNumber("SN424242", 8));
         }
 
