@@ -193,18 +193,18 @@ namespace Intel.GALDETRO.Formats.Fru
             // The common header stores area offsets in 8-byte units, so a header byte of 0x02 puts
             // the Board Info Area at EEPROM offset 16; 0 and 0xFF are rejected first because they
             // mean the area is absent or the device is blank.
-            int serialNumberInfoAreaOffset = data * 0x08;
+            int boardInfoAreaOffset = data * 0x08;
             //Info Area Length
-            int serialNumberInfoAreaLength = FruEEpromReadByte(serialNumberInfoAreaOffset + 1);
+            int boardInfoAreaLength = FruEEpromReadByte(boardInfoAreaOffset + 1);
             //Get the entire Board info area, convernince over speed
-            ret = FruEEpromReadBytes((uint)serialNumberInfoAreaOffset, serialNumberInfoAreaLength * 0x08);
+            ret = FruEEpromReadBytes((uint)boardInfoAreaOffset, boardInfoAreaLength * 0x08);
 
             fruRetObj = new FruRetType("Board Area Format Version", DataType.Binary, new byte[] { ret[0] });
             retList.Add(fruRetObj);
             fruRetObj = new FruRetType("Board Area Length (in multiples of 8 bytes)", DataType.Binary, new byte[] { ret[1] });
             retList.Add(fruRetObj);
             //Get the checksum
-            byte boardInfoAreaChecksum = FruEEpromReadByte(serialNumberInfoAreaOffset + (ret[1] * 8) - 1);
+            byte boardInfoAreaChecksum = FruEEpromReadByte(boardInfoAreaOffset + (ret[1] * 8) - 1);
             fruRetObj = new FruRetType("Language Code", DataType.Binary, new byte[] { ret[2] });
             retList.Add(fruRetObj);
             fruRetObj = new FruRetType("Mfg. Date / Time", DataType.Binary, new byte[3]);
@@ -276,14 +276,14 @@ namespace Intel.GALDETRO.Formats.Fru
             {
                 throw new Exception("'Board Info Area' section is not specified in FRU file");
             }
-            int serialNumberInfoAreaOffset = data * 0x08;
+            int boardInfoAreaOffset = data * 0x08;
 
             // Iterate over all info area fields to find the field we're looking for
             int offset = 6;
             int retOffset = 0;
             while (true)
             {
-                data = FruEEpromReadByte(serialNumberInfoAreaOffset + offset);
+                data = FruEEpromReadByte(boardInfoAreaOffset + offset);
                 if (data == 0xC1)//END
                     return null;
 
@@ -304,7 +304,7 @@ namespace Intel.GALDETRO.Formats.Fru
                     offset += 1;
                     for (int idx = 0; idx < length; idx++)
                     {
-                        data = FruEEpromReadByte(serialNumberInfoAreaOffset + offset + idx);
+                        data = FruEEpromReadByte(boardInfoAreaOffset + offset + idx);
                         fruRetObj.ByteBuffer[idx] = (data);
                     }
                     if (fruRetObj.Type == DataType.ASCII8)
@@ -411,7 +411,7 @@ namespace Intel.GALDETRO.Formats.Fru
         public void SetBoardSerialNumber(string serialNumber, int maxSnFieldSize)
         {
             FruRetType fruRetObj = new FruRetType(); // is not used
-            // Validate the FruHandler and SerialNumberInfoAreaOffset before adding the serial number
+            // Validate the FruHandler and BoardInfoAreaOffset before adding the serial number
             byte data = (FruEEpromReadByte(0x00, 0x03));
             if (data == 0 || data == 0xFF)
             {
@@ -422,27 +422,27 @@ namespace Intel.GALDETRO.Formats.Fru
                 throw new Exception("The serial number is longer than maxSnFieldSize");
             }
             // Board Info Area observations - pointed from the Fru Common Header (Board Info Area Offset)
-            UInt32 serialNumberInfoAreaOffset = (uint)(data * 0x08);
+            UInt32 boardInfoAreaOffset = (uint)(data * 0x08);
 
             // 0x06 skips the fixed part of the Board Info Area to reach the Manufacturer
             // type/length byte; for example an area at 0x108 gives MSB 0x01, LSB 0x0E.
-            UInt32 serialNumberInfoAreaOffsetMSB = (serialNumberInfoAreaOffset + 0x06) / 0x100;
-            UInt32 serialNumberInfoAreaOffsetLSB = (serialNumberInfoAreaOffset + 0x06) % 0x100;
+            UInt32 boardInfoAreaOffsetMSB = (boardInfoAreaOffset + 0x06) / 0x100;
+            UInt32 boardInfoAreaOffsetLSB = (boardInfoAreaOffset + 0x06) % 0x100;
 
             // Manufacturer
-            data = FruEEpromReadByte((byte)serialNumberInfoAreaOffsetMSB, (byte)serialNumberInfoAreaOffsetLSB);
+            data = FruEEpromReadByte((byte)boardInfoAreaOffsetMSB, (byte)boardInfoAreaOffsetLSB);
             UInt32 boardMfrNameLength = ((uint)(data & 0x3F));
             // The Product Name type/length byte sits after the Manufacturer type/length byte and
             // its data.
-            UInt32 boardMfrNameOffsetMSB = (serialNumberInfoAreaOffset + 0x06 + boardMfrNameLength + 1) / 0x100;
-            UInt32 boardMfrNameOffsetLSB = (serialNumberInfoAreaOffset + 0x06 + boardMfrNameLength + 1) % 0x100;
+            UInt32 boardMfrNameOffsetMSB = (boardInfoAreaOffset + 0x06 + boardMfrNameLength + 1) / 0x100;
+            UInt32 boardMfrNameOffsetLSB = (boardInfoAreaOffset + 0x06 + boardMfrNameLength + 1) % 0x100;
 
 
             // Product Name
             data = FruEEpromReadByte((byte)boardMfrNameOffsetMSB, (byte)boardMfrNameOffsetLSB);
             UInt32 boardProductNameLength = ((uint)(data & 0x3F));
-            UInt32 boardProductNameOffsetMSB = (serialNumberInfoAreaOffset + 0x06 + boardMfrNameLength + 0x01 + boardProductNameLength + 0x01) / 0x100;
-            UInt32 boardProductNameOffsetLSB = (serialNumberInfoAreaOffset + 0x06 + boardMfrNameLength + 0x01 + boardProductNameLength + 0x01) % 0x100;
+            UInt32 boardProductNameOffsetMSB = (boardInfoAreaOffset + 0x06 + boardMfrNameLength + 0x01 + boardProductNameLength + 0x01) / 0x100;
+            UInt32 boardProductNameOffsetLSB = (boardInfoAreaOffset + 0x06 + boardMfrNameLength + 0x01 + boardProductNameLength + 0x01) % 0x100;
 
             // The serial number field is marked 8-bit ASCII (type bits 11) with the reserved size
             // as its length; maxSnFieldSize must stay within 0..63, or the OR sets type bits or,
@@ -450,8 +450,8 @@ namespace Intel.GALDETRO.Formats.Fru
             data = (byte)(0xC0 | maxSnFieldSize);
             // The serial number field header follows the Product Name header and data, so this is
             // the address of its type/length byte.
-            byte boardSerialNumberOffsetMSB = (byte)((serialNumberInfoAreaOffset + 0x06 + boardMfrNameLength + 0x01 + boardProductNameLength + 0x01) / 0x100);
-            byte boardSerialNumberOffsetLSB = (byte)((serialNumberInfoAreaOffset + 0x06 + boardMfrNameLength + 0x01 + boardProductNameLength + 0x01) % 0x100);
+            byte boardSerialNumberOffsetMSB = (byte)((boardInfoAreaOffset + 0x06 + boardMfrNameLength + 0x01 + boardProductNameLength + 0x01) / 0x100);
+            byte boardSerialNumberOffsetLSB = (byte)((boardInfoAreaOffset + 0x06 + boardMfrNameLength + 0x01 + boardProductNameLength + 0x01) % 0x100);
             FruEEpromWriteByte(data, boardSerialNumberOffsetMSB, boardSerialNumberOffsetLSB);
 
             char[] serialNumberAsArryOfChars = serialNumber.ToCharArray();
@@ -462,18 +462,18 @@ namespace Intel.GALDETRO.Formats.Fru
                 // Each byte write is spaced 10 ms apart to leave the EEPROM time to finish its
                 // internal write cycle before the next one.
                 Thread.Sleep(10);
-                boardSerialNumberOffsetMSB = (byte)(((uint)(serialNumberInfoAreaOffset + 0x06 + boardMfrNameLength + 0x01 + boardProductNameLength + 0x01) + (i + 1)) / 0x100);
-                boardSerialNumberOffsetLSB = (byte)(((uint)(serialNumberInfoAreaOffset + 0x06 + boardMfrNameLength + 0x01 + boardProductNameLength + 0x01) + (i + 1)) % 0x100);
+                boardSerialNumberOffsetMSB = (byte)(((uint)(boardInfoAreaOffset + 0x06 + boardMfrNameLength + 0x01 + boardProductNameLength + 0x01) + (i + 1)) / 0x100);
+                boardSerialNumberOffsetLSB = (byte)(((uint)(boardInfoAreaOffset + 0x06 + boardMfrNameLength + 0x01 + boardProductNameLength + 0x01) + (i + 1)) % 0x100);
                 FruEEpromWriteByte(i < serialNumber.Length ? (byte)serialNumberAsArryOfChars[i] : (byte)' ', boardSerialNumberOffsetMSB, boardSerialNumberOffsetLSB);
             }
 
             // The area's last byte is its zero checksum: all of the area's bytes sum to 0 modulo 256.
             Thread.Sleep(10);
-            int boardInfoAreaLength = FruEEpromReadByte((int)serialNumberInfoAreaOffset + 1) * 0x08;
+            int boardInfoAreaLength = FruEEpromReadByte((int)boardInfoAreaOffset + 1) * 0x08;
             byte checksum = 0;
-            foreach (byte areaByte in FruEEpromReadBytes(serialNumberInfoAreaOffset, boardInfoAreaLength - 1))
+            foreach (byte areaByte in FruEEpromReadBytes(boardInfoAreaOffset, boardInfoAreaLength - 1))
                 checksum -= areaByte;
-            uint checksumOffset = serialNumberInfoAreaOffset + (uint)boardInfoAreaLength - 1;
+            uint checksumOffset = boardInfoAreaOffset + (uint)boardInfoAreaLength - 1;
             FruEEpromWriteByte(checksum, (byte)(checksumOffset / 0x100), (byte)(checksumOffset % 0x100));
         }
 
