@@ -1,4 +1,4 @@
-using System;using System.Collections;using System.Collections.Generic;using System.Text;using System.Threading;
+using System;using System.Collections.Generic;using System.Text;using System.Threading;
 using Intel.GALDETRO.Services.HostInterface;
 using Intel.GALDETRO.Services.I2C;
 using Intel.GALDETRO.Hardware.EEproms;
@@ -241,13 +241,11 @@ namespace Intel.GALDETRO.Formats.Fru
                 offset += 1;
                 for (int idx = 0; idx < length; idx++)
                 {
-                    data = ret[offset + idx];
-                    fruRetObj.ByteBuffer[idx] = (data);
+                    fruRetObj.ByteBuffer[idx] = ret[offset + idx];
                 }
                 if (fruRetObj.Type == DataType.ASCII8)
                 {
-                    ASCIIEncoding ascii = new ASCIIEncoding();
-                    fruRetObj.Sstring = ascii.GetString(fruRetObj.ByteBuffer);
+                    fruRetObj.Sstring = Encoding.ASCII.GetString(fruRetObj.ByteBuffer);
                 }
                 retList.Add(fruRetObj);
                 // The next type/length byte follows the data, so offset advances by the field
@@ -304,13 +302,11 @@ namespace Intel.GALDETRO.Formats.Fru
                     offset += 1;
                     for (int idx = 0; idx < length; idx++)
                     {
-                        data = FruEEpromReadByte(boardInfoAreaOffset + offset + idx);
-                        fruRetObj.ByteBuffer[idx] = (data);
+                        fruRetObj.ByteBuffer[idx] = FruEEpromReadByte(boardInfoAreaOffset + offset + idx);
                     }
                     if (fruRetObj.Type == DataType.ASCII8)
                     {
-                        ASCIIEncoding ascii = new ASCIIEncoding();
-                        fruRetObj.Sstring = ascii.GetString(fruRetObj.ByteBuffer);
+                        fruRetObj.Sstring = Encoding.ASCII.GetString(fruRetObj.ByteBuffer);
                     }
                     break;
                 }
@@ -410,7 +406,6 @@ namespace Intel.GALDETRO.Formats.Fru
         /// <param name="maxSnFieldSize">Max allowed size for the number</param>
         public void SetBoardSerialNumber(string serialNumber, int maxSnFieldSize)
         {
-            FruRetType fruRetObj = new FruRetType(); // is not used
             // Validate the FruHandler and BoardInfoAreaOffset before adding the serial number
             byte data = (FruEEpromReadByte(0x00, 0x03));
             if (data == 0 || data == 0xFF)
@@ -441,8 +436,6 @@ namespace Intel.GALDETRO.Formats.Fru
             // Product Name
             data = FruEEpromReadByte((byte)boardMfrNameOffsetMSB, (byte)boardMfrNameOffsetLSB);
             UInt32 boardProductNameLength = ((uint)(data & 0x3F));
-            UInt32 boardProductNameOffsetMSB = (boardInfoAreaOffset + 0x06 + boardMfrNameLength + 0x01 + boardProductNameLength + 0x01) / 0x100;
-            UInt32 boardProductNameOffsetLSB = (boardInfoAreaOffset + 0x06 + boardMfrNameLength + 0x01 + boardProductNameLength + 0x01) % 0x100;
 
             // The serial number field is marked 8-bit ASCII (type bits 11) with the reserved size
             // as its length; maxSnFieldSize must stay within 0..63, or the OR sets type bits or,
@@ -454,7 +447,6 @@ namespace Intel.GALDETRO.Formats.Fru
             byte boardSerialNumberOffsetLSB = (byte)((boardInfoAreaOffset + 0x06 + boardMfrNameLength + 0x01 + boardProductNameLength + 0x01) % 0x100);
             FruEEpromWriteByte(data, boardSerialNumberOffsetMSB, boardSerialNumberOffsetLSB);
 
-            char[] serialNumberAsArryOfChars = serialNumber.ToCharArray();
             // Characters are written one byte at a time after the header, padded with spaces to
             // maxSnFieldSize; any char above 0xFF loses its high byte in the cast.
             for (int i = 0; i < maxSnFieldSize; i++)
@@ -462,9 +454,9 @@ namespace Intel.GALDETRO.Formats.Fru
                 // Each byte write is spaced 10 ms apart to leave the EEPROM time to finish its
                 // internal write cycle before the next one.
                 Thread.Sleep(10);
-                boardSerialNumberOffsetMSB = (byte)(((uint)(boardInfoAreaOffset + 0x06 + boardMfrNameLength + 0x01 + boardProductNameLength + 0x01) + (i + 1)) / 0x100);
-                boardSerialNumberOffsetLSB = (byte)(((uint)(boardInfoAreaOffset + 0x06 + boardMfrNameLength + 0x01 + boardProductNameLength + 0x01) + (i + 1)) % 0x100);
-                FruEEpromWriteByte(i < serialNumber.Length ? (byte)serialNumberAsArryOfChars[i] : (byte)' ', boardSerialNumberOffsetMSB, boardSerialNumberOffsetLSB);
+                boardSerialNumberOffsetMSB = (byte)((boardInfoAreaOffset + 0x06 + boardMfrNameLength + 0x01 + boardProductNameLength + 0x01 + (i + 1)) / 0x100);
+                boardSerialNumberOffsetLSB = (byte)((boardInfoAreaOffset + 0x06 + boardMfrNameLength + 0x01 + boardProductNameLength + 0x01 + (i + 1)) % 0x100);
+                FruEEpromWriteByte(i < serialNumber.Length ? (byte)serialNumber[i] : (byte)' ', boardSerialNumberOffsetMSB, boardSerialNumberOffsetLSB);
             }
 
             // The area's last byte is its zero checksum: all of the area's bytes sum to 0 modulo 256.
@@ -531,8 +523,7 @@ namespace Intel.GALDETRO.Formats.Fru
             data[0] = (byte)(offset / 0x100);
             data[1] = (byte)(offset % 0x100);
 
-            int length = len;
-            return FruEEpromReadBytes(length, data);
+            return FruEEpromReadBytes(len, data);
         }
 
         /// <summary>
@@ -548,7 +539,7 @@ namespace Intel.GALDETRO.Formats.Fru
             switch (eepromLocation)
             {
                 case EEpromSMBUSLocation.Primary_AT24C256:
-                    return eep.ReadBuffer(((uint)data[0] * 0x100 + (uint)data[1]), len);
+                    return eep.ReadBuffer((uint)data[0] * 0x100 + data[1], len);
                 case EEpromSMBUSLocation.SecondaryProxyMode:
                     // The proxy path needs the block process buffer loaded before every access, so
                     // SetBlockProcessWriteBuffer must be called before reading in this mode.
@@ -557,29 +548,25 @@ namespace Intel.GALDETRO.Formats.Fru
                     // addresses rather than in a single block read.
                     for (int i = 0; i < len; i++)
                     {
-                        dataToReturn[i] = eep.ReadBuffer((uint)((uint)data[0] * 0x100 + data[1]) + (uint)i, 1)[0];
+                        dataToReturn[i] = eep.ReadBuffer((uint)data[0] * 0x100 + data[1] + (uint)i, 1)[0];
                     }
                     return dataToReturn;
                 case EEpromSMBUSLocation.EdomSmbus:
                 case EEpromSMBUSLocation.HermonSmbus:
-                    dataToReturn = eepAt.ReadBuffer(data[1], len);
-                    return dataToReturn;
+                    return eepAt.ReadBuffer(data[1], len);
                 case EEpromSMBUSLocation.DevaSysTwoBytesAddress:
                 case EEpromSMBUSLocation.FpgaVcdTwoBytesAddress:
                     for (int i = 0; i < len; i++)
                     {
-                        dataToReturn[i] = eep.ReadBuffer((uint)((uint)data[0] * 0x100 + data[1]) + (uint)i, 1)[0];
+                        dataToReturn[i] = eep.ReadBuffer((uint)data[0] * 0x100 + data[1] + (uint)i, 1)[0];
                     }
                     return dataToReturn;
                 case EEpromSMBUSLocation.Primary_AT24C02:
-                    dataToReturn = eepAt.ReadBuffer(data[1], len);
-                    return dataToReturn;
+                    return eepAt.ReadBuffer(data[1], len);
                 case EEpromSMBUSLocation.Intec:
-                    dataToReturn = intecEEpromInterface.ReadBuffer((uint)data[0] << 8 | data[1], len);
-                    return dataToReturn;
+                    return intecEEpromInterface.ReadBuffer((uint)data[0] << 8 | data[1], len);
                 case EEpromSMBUSLocation.Secondary_AT24C02:
-                    dataToReturn = eepAt.ReadBuffer(data[1], len);
-                    return dataToReturn;
+                    return eepAt.ReadBuffer(data[1], len);
             }
             // Locations without a case here return null instead of data.
             return null;
